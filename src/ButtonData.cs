@@ -24,6 +24,16 @@ public static class ButtonCodes
     public const string MOUSE_HORIZONTAL = "MouseHorizontal";
     public const string MOUSE_VERTICAL = "MouseVertical";
 
+    //gamepad axes
+    public const string JOYSTICK_LEFT_HORIZONTAL = "JoystickLeftHorizontal";
+    public const string JOYSTICK_LEFT_VERTICAL = "JoystickLeftVertical";
+    public const string JOYSTICK_RIGHT_HORIZONTAL = "JoystickRightHorizontal";
+    public const string JOYSTICK_RIGHT_VERTICAL = "JoystickRightVertical";
+    public const string DPAD_HORIZONTAL = "DPadHorizontal";
+    public const string DPAD_VERTICAL = "DPadVertical";
+    public const string TRIGGER_LEFT_AXIS = "TriggerLeftAxis";
+    public const string TRIGGER_RIGHT_AXIS = "TriggerRightAxis";
+
     //virtual buttons
     public const string PRIMARY_ACTION = "PRIMARY";
     public const string SECONDARY_ACTION = "SECONDARY";

@@ -492,8 +492,7 @@ public class GameController : MonoBehaviour
     /// </summary>
     public void INPUT_ToggleTouchInput()
     {
-        // This only stores the flag; interpreters change their touch controls only when
-        // SetTouchInput is called.
+        // The flag is handed on to every interpreter, which shows or hides its touch controls at once.
         InputController.obj.TouchInputEnabled = Refs.obj.TouchInputToggle.isOn;
     }
 
