@@ -184,6 +184,7 @@ public static class Scenes
             productButton.Product = product;
             productButton.Keycode = (gc.Buttons.Count + 1).ToString();
             productButton.Img = productButton.GetComponent<Image>();
+            Make("Product", productButton.gameObject, typeof(Image)).GetComponent<Image>().color = gc.ProductColors[product];
             gc.Buttons.Add(productButton.Img);
             productButton.GetComponent<Button>().onClick.AddListener(gc.INPUT_SelectImage);
             productButton.GetComponent<Button>().onClick.AddListener(productButton.INPUT_SelectImage);
