@@ -205,27 +205,24 @@ public class GameController : MonoBehaviour
     /// </summary>
     void Update()
     {
-        // Capture screenshots of all of our required resolutions
-        if (LastScreenshotCapturedIndex < ScreenshotResolutions.Count)
-        {
-            // The capture uses the current screen size, which is the resolution set on the
-            // previous frame by the resize step below.
-            int xResolution = Screen.width;
-            int yResolution = Screen.height;
-            Application.CaptureScreenshot("screenshot_" + xResolution + "x" + yResolution + ".png");
-            LastScreenshotCapturedIndex++;
-        }
-
         // Resize windows
         if (LastScreenResizeIndex < ScreenshotResolutions.Count)
         {
-            // Each frame sets one resolution; the next frame captures it, so screenshots lag one
-            // index behind resizes.
+            // Each frame sets one resolution, and the capture below takes it in the same frame.
             Vector2 resolution = ScreenshotResolutions[LastScreenResizeIndex];
             int xResolution = Mathf.RoundToInt(resolution.x);
             int yResolution = Mathf.RoundToInt(ScreenshotResolutions[LastScreenResizeIndex].y);
             Screen.SetResolution(xResolution, yResolution, false);
             LastScreenResizeIndex++;
+        }
+
+        // Capture screenshots of all of our required resolutions
+        if (LastScreenshotCapturedIndex < ScreenshotResolutions.Count)
+        {
+            int xResolution = Screen.width;
+            int yResolution = Screen.height;
+            Application.CaptureScreenshot("screenshot_" + xResolution + "x" + yResolution + ".png");
+            LastScreenshotCapturedIndex++;
         }
 
         if(GameState != GameStates.PLAYING)

@@ -329,8 +329,8 @@ public class InputInterpreter
             }
         }
 
-        // Then check the Mac buttons
-        foreach (KeyCode key in ButtonsMac)
+        // Then check the Linux buttons
+        foreach (KeyCode key in ButtonsLinux)
         {
             if (Input.GetKeyDown(key))
             {

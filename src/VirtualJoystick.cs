@@ -31,10 +31,8 @@ public class VirtualJoystick : MonoBehaviour
         Vector2 toPos = Vector2.Lerp(HandleRT.localPosition, new Vector2(handleX, handleY), JOYSTICK_LERP_SPEED * Time.deltaTime);
         HandleRT.localPosition = toPos;
 
-        // This divides by the full width, not half, so an input of 1 gives about 0.5. For example,
-        // with a width of 200 the handle sits at 100, and 100 / 200 = 0.5.
-        CurrentJoystickValue.x = HandleRT.localPosition.x / RT.rect.width;
-        CurrentJoystickValue.y = HandleRT.localPosition.y / RT.rect.height;
+        CurrentJoystickValue.x = HandleRT.localPosition.x / (RT.rect.width / 2);
+        CurrentJoystickValue.y = HandleRT.localPosition.y / (RT.rect.height / 2);
     }
     public Vector2 Interpret()
     {
@@ -59,9 +57,7 @@ public class VirtualJoystick : MonoBehaviour
         // scaleFactor. This keeps each component between -1 and 1.
         float distanceToCappedAtRectWidthx = Mathf.Min(distanceFromCenter, RT.rect.width * Refs.obj.Canvas.scaleFactor / 2);
         float adjustedValueX = Mathf.Cos(distanceFromCenterAngle * Mathf.Deg2Rad) * (distanceToCappedAtRectWidthx / (RT.rect.width * Refs.obj.Canvas.scaleFactor / 2));
-        // This cap also uses the width, so a rect that is not square gives a Y range other than -1
-        // to 1.
-        float distanceToCappedAtRectHeighty = Mathf.Min(distanceFromCenter, RT.rect.width * Refs.obj.Canvas.scaleFactor / 2);
+        float distanceToCappedAtRectHeighty = Mathf.Min(distanceFromCenter, RT.rect.height * Refs.obj.Canvas.scaleFactor / 2);
         float adjustedValueY = Mathf.Sin(distanceFromCenterAngle * Mathf.Deg2Rad) * (distanceToCappedAtRectHeighty / (RT.rect.height * Refs.obj.Canvas.scaleFactor / 2));
 
         ValueAtTouch = new Vector2(adjustedValueX, adjustedValueY);
@@ -93,7 +89,7 @@ public class VirtualJoystick : MonoBehaviour
 
         float distanceToCappedAtRectWidthx = Mathf.Min(distanceFromCenter, RT.rect.width * Refs.obj.Canvas.scaleFactor / 2);
         float adjustedValueX = Mathf.Cos(distanceFromCenterAngle * Mathf.Deg2Rad) * (distanceToCappedAtRectWidthx / (RT.rect.width * Refs.obj.Canvas.scaleFactor / 2));
-        float distanceToCappedAtRectHeighty = Mathf.Min(distanceFromCenter, RT.rect.width * Refs.obj.Canvas.scaleFactor / 2);
+        float distanceToCappedAtRectHeighty = Mathf.Min(distanceFromCenter, RT.rect.height * Refs.obj.Canvas.scaleFactor / 2);
         float adjustedValueY = Mathf.Sin(distanceFromCenterAngle * Mathf.Deg2Rad) * (distanceToCappedAtRectHeighty / (RT.rect.height * Refs.obj.Canvas.scaleFactor / 2));
 
         ValueAtTouch = new Vector2(adjustedValueX, adjustedValueY);

@@ -229,4 +229,32 @@ public class GameTests : PlayerTest
         GameController.obj.Win();
         Assert.StartsWith("GameOverHeader \"You win!\"", Look("GameOverHeader"));
     }
+
+    [Fact]
+    public void ScreenshotsCaptureEachListedResolutionOnceAtThatSize()
+    {
+        StartGame();
+        string folder = Directory.CreateTempSubdirectory().FullName, before = Directory.GetCurrentDirectory();
+        Directory.SetCurrentDirectory(folder);
+        GameController.obj.ScreenshotResolutions.AddRange(new[] { new Vector2(640, 480), new Vector2(320, 200) });
+        Run("wait 0.5");
+        Directory.SetCurrentDirectory(before);
+        Assert.Equal(new[] { "screenshot_320x200.png", "screenshot_640x480.png" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));
+        byte[] png = File.ReadAllBytes(Path.Combine(folder, "screenshot_320x200.png"));
+        Assert.Equal(new byte[] { 0, 0, 1, 64, 0, 0, 0, 200 }, png.Skip(16).Take(8));
+        Directory.Delete(folder, true);
+    }
+
+    [Fact]
+    public void JoystickAtItsEdgeGivesOneAlsoWhenNotSquare()
+    {
+        StartGame();
+        Run("click SettingsTab", "set TouchInputToggle true", "drag VirtualJoystickLeft 400 150", "wait 1");
+        Assert.Equal("H: 1\nV: 0\nMH: 0\nMV: 0", Refs.obj.DebugText1.text);
+
+        Refs.obj.VirtualJoystickRight.RT.sizeDelta = new Vector2(200, 100);
+        Run("release VirtualJoystickLeft", "drag VirtualJoystickRight 650 400", "wait 1");
+        Assert.Equal(1f, Refs.obj.VirtualJoystickRight.ValueAtTouch.y);
+        Assert.Equal("H: 0\nV: 0\nMH: 0\nMV: 1", Refs.obj.DebugText1.text);
+    }
 }

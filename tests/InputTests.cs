@@ -43,4 +43,11 @@ public class InputTests : PlayerTest
         Run("key LeftControl", "key Mouse1", "axis TriggerLeftAxis 1", "wait 0.1");
         Assert.Empty(pressed);
     }
+
+    [Fact]
+    public void GamepadKeyGivenForLinuxFires()
+    {
+        Run("key JoystickButton0");
+        Assert.Equal(new[] { "JoystickButton0" }, pressed);
+    }
 }
