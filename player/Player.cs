@@ -50,7 +50,7 @@ public class Player
         GameObject target = Engine.All().FirstOrDefault(go => go.activeInHierarchy && go.name == words[1]);
         if (target == null)
         {
-            Console.WriteLine(words.Length > 1 ? "Nothing active is named " + words[1] : "Unknown command: " + line);
+            Console.WriteLine("Nothing active is named " + words[1]);
             return;
         }
         var pointer = new PointerEventData();
@@ -85,17 +85,21 @@ public class Player
                 });
                 return;
             case "set":
+                Slider slider = target.GetComponent<Slider>();
+                Toggle toggle = target.GetComponent<Toggle>();
+                float value = slider ? Number(words[2]) : 0f;
+                bool isOn = toggle && bool.Parse(words[2]);
                 Engine.Frame(() =>
                 {
-                    foreach (Slider slider in target.GetComponents<Slider>())
+                    if (slider)
                     {
-                        slider.value = Number(words[2]);
-                        slider.onValueChanged.Invoke(slider.value);
+                        slider.value = value;
+                        slider.onValueChanged.Invoke(value);
                     }
-                    foreach (Toggle toggle in target.GetComponents<Toggle>())
+                    if (toggle)
                     {
-                        toggle.isOn = bool.Parse(words[2]);
-                        toggle.onValueChanged.Invoke(toggle.isOn);
+                        toggle.isOn = isOn;
+                        toggle.onValueChanged.Invoke(isOn);
                     }
                 });
                 return;

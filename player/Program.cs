@@ -10,5 +10,12 @@ var player = new Player();
 string line;
 while (!Engine.quit && (line = Console.ReadLine()) != null)
 {
-    player.Run(line);
+    try
+    {
+        player.Run(line);
+    }
+    catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+    {
+        Console.WriteLine("Unknown command: " + line);
+    }
 }

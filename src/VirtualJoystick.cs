@@ -53,8 +53,8 @@ public class VirtualJoystick : MonoBehaviour
             distanceFromCenterAngle = -distanceFromCenterAngle;
         }
 
-        // The distance is capped at half the width in screen pixels, which is scaled by the canvas
-        // scaleFactor. This keeps each component between -1 and 1.
+        // The distance is capped at half the width (for Y the height) in screen pixels, which is
+        // scaled by the canvas scaleFactor. This keeps each component between -1 and 1.
         float distanceToCappedAtRectWidthx = Mathf.Min(distanceFromCenter, RT.rect.width * Refs.obj.Canvas.scaleFactor / 2);
         float adjustedValueX = Mathf.Cos(distanceFromCenterAngle * Mathf.Deg2Rad) * (distanceToCappedAtRectWidthx / (RT.rect.width * Refs.obj.Canvas.scaleFactor / 2));
         float distanceToCappedAtRectHeighty = Mathf.Min(distanceFromCenter, RT.rect.height * Refs.obj.Canvas.scaleFactor / 2);

@@ -99,7 +99,6 @@ namespace UnityEngine
                 if (type != typeof(RectTransform)) AddComponent(type);
         }
 
-        public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
         /// <summary>An object that becomes active gets Awake on components that never had it.</summary>
