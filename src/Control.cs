@@ -87,7 +87,7 @@ public class Control
         }
 
         // Reached only when the general axis name is empty.
-        return AxisNameLinux;
+        return ForPlatform(AxisNameWin, AxisNameMac, AxisNameLinux);
     }
 
     /// <summary>
@@ -104,6 +104,22 @@ public class Control
         }
 
         // The OS-specific key fields default to KeyCode.None when not set by a constructor.
-        return KeyCodeLinux;
+        return ForPlatform(KeyCodeWin, KeyCodeMac, KeyCodeLinux);
+    }
+
+    /// <summary>
+    /// Picks the value of the OS the game runs on; any OS other than Windows and Mac takes the Linux one
+    /// </summary>
+    public static T ForPlatform<T>(T win, T mac, T linux)
+    {
+        switch (SystemInfo.operatingSystemFamily)
+        {
+            case OperatingSystemFamily.Windows:
+                return win;
+            case OperatingSystemFamily.MacOSX:
+                return mac;
+            default:
+                return linux;
+        }
     }
 }

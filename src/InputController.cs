@@ -159,28 +159,27 @@ public class InputController : MonoBehaviour
     /// <summary>
     /// Key controls become buttons; axis controls become analog axes where the mapping has an axis
     /// listener, else button axes that fire past the threshold (below it when it is negative).
-    /// Controls given per OS go to the Linux lists, the platform that GetKey and GetAxis read.
+    /// A control given per OS takes the key or axis of the OS that the game runs on.
     /// </summary>
     void Map(string id, VirtualJoystick joystick, VirtualJoystickAxis joystickAxis, VirtualButton button, ControlIndicator touchIndicator, System.Action<float> axisListener, float axisThreshold, Control[] controls)
     {
-        List<KeyCode> buttons = new List<KeyCode>(), buttonsLinux = new List<KeyCode>();
-        List<AxisInterpreter> buttonAxis = new List<AxisInterpreter>(), buttonAxisLinux = new List<AxisInterpreter>();
-        List<AxisData> axis = new List<AxisData>(), axisLinux = new List<AxisData>();
+        List<KeyCode> buttons = new List<KeyCode>();
+        List<AxisInterpreter> buttonAxis = new List<AxisInterpreter>();
+        List<AxisData> axis = new List<AxisData>();
         List<ControlIndicator> displays = new List<ControlIndicator> { touchIndicator };
         foreach (Control control in controls)
         {
-            bool linux = control.AxisNameLinux != null || control.KeyCodeLinux != KeyCode.None;
             if (string.IsNullOrEmpty(control.GetAxis()))
             {
-                (linux ? buttonsLinux : buttons).Add(control.GetKey());
+                buttons.Add(control.GetKey());
             }
             else if (axisListener != null)
             {
-                (linux ? axisLinux : axis).Add(new AxisData(control.GetAxis()));
+                axis.Add(new AxisData(control.GetAxis()));
             }
             else
             {
-                (linux ? buttonAxisLinux : buttonAxis).Add(new AxisInterpreter(control.GetAxis(), axisThreshold > 0, axisThreshold));
+                buttonAxis.Add(new AxisInterpreter(control.GetAxis(), axisThreshold > 0, axisThreshold));
             }
             displays.Add(control.Indicator);
         }
@@ -192,9 +191,9 @@ public class InputController : MonoBehaviour
         }
 
         Interpreters.Add(new InputInterpreter(id,
-            buttons, new List<KeyCode>(), new List<KeyCode>(), buttonsLinux,
-            buttonAxis, new List<AxisInterpreter>(), new List<AxisInterpreter>(), buttonAxisLinux,
-            axis, new List<AxisData>(), new List<AxisData>(), axisLinux,
+            buttons, new List<KeyCode>(), new List<KeyCode>(), new List<KeyCode>(),
+            buttonAxis, new List<AxisInterpreter>(), new List<AxisInterpreter>(), new List<AxisInterpreter>(),
+            axis, new List<AxisData>(), new List<AxisData>(), new List<AxisData>(),
             joystick ? new List<VirtualJoystick> { joystick } : new List<VirtualJoystick>(), joystickAxis,
             button ? new List<VirtualButton> { button } : new List<VirtualButton>(),
             ButtonListeners, axisListeners, displays));

@@ -254,7 +254,7 @@ public class InputInterpreter
             }
         }
         // OS specific stuff
-        foreach (AxisData axisData in AxisLinux)
+        foreach (AxisData axisData in Control.ForPlatform(AxisWin, AxisMac, AxisLinux))
         {
             {
                 float value = Input.GetAxis(axisData.AxisName) * axisData.MultiplyFactor;
@@ -329,8 +329,8 @@ public class InputInterpreter
             }
         }
 
-        // Then check the Linux buttons
-        foreach (KeyCode key in ButtonsLinux)
+        // Then check the buttons of this OS
+        foreach (KeyCode key in Control.ForPlatform(ButtonsWin, ButtonsMac, ButtonsLinux))
         {
             if (Input.GetKeyDown(key))
             {
@@ -358,7 +358,7 @@ public class InputInterpreter
                 return buttonAxis.AxisName;
         }
 
-        foreach (AxisInterpreter buttonAxis in ButtonAxisLinux)
+        foreach (AxisInterpreter buttonAxis in Control.ForPlatform(ButtonAxisWin, ButtonAxisMac, ButtonAxisLinux))
         {
             if (buttonAxis.IsDown())
                 return buttonAxis.AxisName;

@@ -1,6 +1,6 @@
-// Stand-in for the Unity player loop and engine services (Time, Input, PlayerPrefs, Application,
-// Screen, Debug, scenes, camera, audio, sprites, canvas): no renderer and no sound device. Engine
-// runs the frames; the player registers the scene builders and feeds the input.
+// Stand-in for the Unity player loop and engine services (Time, Input, PlayerPrefs, SystemInfo,
+// Application, Screen, Debug, scenes, camera, audio, sprites, canvas): no renderer and no sound
+// device. Engine runs the frames; the player registers the scene builders and feeds the input.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -166,6 +166,15 @@ namespace UnityEngine
             values[key] = value.ToString(CultureInfo.InvariantCulture);
             File.WriteAllLines(path, values.Select(p => p.Key + "=" + p.Value));
         }
+    }
+
+    public enum OperatingSystemFamily { Windows, MacOSX, Linux }
+
+    public static class SystemInfo
+    {
+        /// <summary>The OS this runs on (any other counts as Linux); a test may set another.</summary>
+        public static OperatingSystemFamily operatingSystemFamily = OperatingSystem.IsWindows() ? OperatingSystemFamily.Windows
+            : OperatingSystem.IsMacOS() ? OperatingSystemFamily.MacOSX : OperatingSystemFamily.Linux;
     }
 
     public static class Application

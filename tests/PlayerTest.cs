@@ -11,6 +11,7 @@ using Xunit;
 public abstract class PlayerTest : IDisposable
 {
     readonly TextWriter console = Console.Out;
+    readonly OperatingSystemFamily os = SystemInfo.operatingSystemFamily;
     protected readonly StringWriter output = new StringWriter();
     protected Player player;
 
@@ -24,6 +25,7 @@ public abstract class PlayerTest : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
+        SystemInfo.operatingSystemFamily = os;
         File.Delete(PlayerPrefs.path);
     }
 
