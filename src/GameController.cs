@@ -168,7 +168,7 @@ public class GameController : MonoBehaviour
         Refs.obj.GameStartFader.gameObject.SetActive(true);
 
         // Set up
-        Refs.obj.CreditsText.text = "This game was made by Jordan Vale\n06 May 2017 for 1 hour game jam 106. Theme \"Shop\"";
+        Refs.obj.CreditsText.text = "This game was made by " + AUTHOR + "\n" + DATE + " for " + JAM + ". Theme \"" + THEME + "\"";
         Refs.obj.TitleText.text = TITLE;
         Refs.obj.InstructionsText.text = INSTRUCTIONS;
         // Goes through the setter so every existing audio source takes the saved volume at once;
