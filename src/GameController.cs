@@ -211,7 +211,7 @@ public class GameController : MonoBehaviour
             // Each frame sets one resolution, and the capture below takes it in the same frame.
             Vector2 resolution = ScreenshotResolutions[LastScreenResizeIndex];
             int xResolution = Mathf.RoundToInt(resolution.x);
-            int yResolution = Mathf.RoundToInt(ScreenshotResolutions[LastScreenResizeIndex].y);
+            int yResolution = Mathf.RoundToInt(resolution.y);
             Screen.SetResolution(xResolution, yResolution, false);
             LastScreenResizeIndex++;
         }
@@ -433,7 +433,6 @@ public class GameController : MonoBehaviour
         // Everything is hidden first so each state only has to turn on what it needs.
         Refs.obj.GameButtons.SetActive(false);
         Refs.obj.ScoreDisplay.SetActive(false);
-        Refs.obj.GameOverScreen.SetActive(false);
         Refs.obj.GameOverScreen.SetActive(false);
         Refs.obj.PauseScreen.SetActive(false);
 
