@@ -24,7 +24,7 @@ public class SplashController : MonoBehaviour
     private void Update()
     {
         // Either mouse button skips the splash at any point.
-        if (Input.GetButtonDown("RMB") || Input.GetButtonDown("LMB"))
+        if (Input.GetButtonDown(ButtonCodes.MOUSE_RIGHT) || Input.GetButtonDown(ButtonCodes.MOUSE_LEFT))
         {
             OpenPlayScene();
         }
