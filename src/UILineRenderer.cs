@@ -51,8 +51,8 @@ public class UILineRenderer : MonoBehaviour
 
         // For example, a 200 px screen distance at a scaleFactor of 2 gives a length of 100 canvas
         // units.
-        float distanceABC = (Vector2.Distance(StartPos, EndPos)) / Canvas.scaleFactor;
-        RT.sizeDelta = new Vector2(distanceABC, LineWidth);
+        float distance = Vector2.Distance(StartPos, EndPos) / Canvas.scaleFactor;
+        RT.sizeDelta = new Vector2(distance, LineWidth);
 
         float ang = Vector2.Angle(Vector2.up, StartPos - EndPos);
         RT.rotation = Quaternion.Euler(0, 0, (mod * ang) + 90);
