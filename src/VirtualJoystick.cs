@@ -55,10 +55,10 @@ public class VirtualJoystick : MonoBehaviour
 
         // The distance is capped at half the width (for Y the height) in screen pixels, which is
         // scaled by the canvas scaleFactor. This keeps each component between -1 and 1.
-        float distanceToCappedAtRectWidthx = Mathf.Min(distanceFromCenter, RT.rect.width * Refs.obj.Canvas.scaleFactor / 2);
-        float adjustedValueX = Mathf.Cos(distanceFromCenterAngle * Mathf.Deg2Rad) * (distanceToCappedAtRectWidthx / (RT.rect.width * Refs.obj.Canvas.scaleFactor / 2));
-        float distanceToCappedAtRectHeighty = Mathf.Min(distanceFromCenter, RT.rect.height * Refs.obj.Canvas.scaleFactor / 2);
-        float adjustedValueY = Mathf.Sin(distanceFromCenterAngle * Mathf.Deg2Rad) * (distanceToCappedAtRectHeighty / (RT.rect.height * Refs.obj.Canvas.scaleFactor / 2));
+        float distanceCappedAtRectWidth = Mathf.Min(distanceFromCenter, RT.rect.width * Refs.obj.Canvas.scaleFactor / 2);
+        float adjustedValueX = Mathf.Cos(distanceFromCenterAngle * Mathf.Deg2Rad) * (distanceCappedAtRectWidth / (RT.rect.width * Refs.obj.Canvas.scaleFactor / 2));
+        float distanceCappedAtRectHeight = Mathf.Min(distanceFromCenter, RT.rect.height * Refs.obj.Canvas.scaleFactor / 2);
+        float adjustedValueY = Mathf.Sin(distanceFromCenterAngle * Mathf.Deg2Rad) * (distanceCappedAtRectHeight / (RT.rect.height * Refs.obj.Canvas.scaleFactor / 2));
 
         ValueAtTouch = new Vector2(adjustedValueX, adjustedValueY);
     }
@@ -87,10 +87,10 @@ public class VirtualJoystick : MonoBehaviour
             distanceFromCenterAngle = -distanceFromCenterAngle;
         }
 
-        float distanceToCappedAtRectWidthx = Mathf.Min(distanceFromCenter, RT.rect.width * Refs.obj.Canvas.scaleFactor / 2);
-        float adjustedValueX = Mathf.Cos(distanceFromCenterAngle * Mathf.Deg2Rad) * (distanceToCappedAtRectWidthx / (RT.rect.width * Refs.obj.Canvas.scaleFactor / 2));
-        float distanceToCappedAtRectHeighty = Mathf.Min(distanceFromCenter, RT.rect.height * Refs.obj.Canvas.scaleFactor / 2);
-        float adjustedValueY = Mathf.Sin(distanceFromCenterAngle * Mathf.Deg2Rad) * (distanceToCappedAtRectHeighty / (RT.rect.height * Refs.obj.Canvas.scaleFactor / 2));
+        float distanceCappedAtRectWidth = Mathf.Min(distanceFromCenter, RT.rect.width * Refs.obj.Canvas.scaleFactor / 2);
+        float adjustedValueX = Mathf.Cos(distanceFromCenterAngle * Mathf.Deg2Rad) * (distanceCappedAtRectWidth / (RT.rect.width * Refs.obj.Canvas.scaleFactor / 2));
+        float distanceCappedAtRectHeight = Mathf.Min(distanceFromCenter, RT.rect.height * Refs.obj.Canvas.scaleFactor / 2);
+        float adjustedValueY = Mathf.Sin(distanceFromCenterAngle * Mathf.Deg2Rad) * (distanceCappedAtRectHeight / (RT.rect.height * Refs.obj.Canvas.scaleFactor / 2));
 
         ValueAtTouch = new Vector2(adjustedValueX, adjustedValueY);
     }
