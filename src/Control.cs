@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// A control object as defined by Unity's input mapper tool. This should be used in token related spheres and is independent of the normal Unity Input mapper as
+/// A control object as defined by Unity's input mapper tool. It is independent of the normal Unity Input mapper as
 /// this one allows for multiple mappings for multiple platforms simultaneously - only one will execute on one platform - and can forward all kinds of custom input to the
-/// matching token token action
+/// matching action
 /// </summary>
 public class Control
 {

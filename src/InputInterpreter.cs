@@ -84,7 +84,7 @@ public class InputInterpreter
     public List<KeyCode> ButtonsMac;
     public List<KeyCode> ButtonsLinux;
     /// <summary>
-    /// Button axis are treated as buttons (like field B); axis values are a kind of a key code which can trigger events
+    /// Button axis are treated as buttons; axis values are a kind of a key code which can trigger events
     /// The contents of these axis are buttons that the player can press (like trigger buttons), a press on this button will be recognized as a button press by the class!
     /// </summary>
     public List<AxisInterpreter> ButtonAxis;
@@ -92,7 +92,7 @@ public class InputInterpreter
     public List<AxisInterpreter> ButtonAxisMac;
     public List<AxisInterpreter> ButtonAxisLinux;
     /// <summary>
-    /// These axis are treated as analog controllers (like field A)
+    /// These axis are treated as analog controllers
     /// If these axis change by a more significant margin, the class will convert the input to inputEvents
     /// </summary>
     public List<AxisData> Axis;
@@ -138,7 +138,7 @@ public class InputInterpreter
         List<VirtualButton> virtualButtons,
         List<System.Action<string>> buttonListeners,
         List<System.Action<string, float>> axisListeners,
-        List<ControlIndicator> MappingDisplays
+        List<ControlIndicator> mappingDisplays
         )
     {
         this.ID = id;
@@ -165,7 +165,7 @@ public class InputInterpreter
         IsControlActive = InputController.MappingNames[id].MappingInUse;
 
         // Updates the UI displays
-        foreach (ControlIndicator ci in MappingDisplays)
+        foreach (ControlIndicator ci in mappingDisplays)
         {
             ci.SetActive(IsControlActive); // Should we display this indicator at all
             ci.Setup(InputController.MappingNames[id].MappingName); // Sets up the text of the indicator
@@ -256,17 +256,15 @@ public class InputInterpreter
         // OS specific stuff
         foreach (AxisData axisData in Control.ForPlatform(AxisWin, AxisMac, AxisLinux))
         {
+            float value = Input.GetAxis(axisData.AxisName) * axisData.MultiplyFactor;
+            if (Mathf.Abs(value) > Mathf.Abs(axisOutput))
             {
-                float value = Input.GetAxis(axisData.AxisName) * axisData.MultiplyFactor;
-                if (Mathf.Abs(value) > Mathf.Abs(axisOutput))
-                {
-                    axisOutput = value;
-                    lastAxisName = axisData.AxisName;
-                }
+                axisOutput = value;
+                lastAxisName = axisData.AxisName;
             }
         }
 
-        // Also go thtough virutal joysticks (which are mapped as axis and passed through the token system like everything else)
+        // Also go through virtual joysticks (which are mapped as axis and passed through the input system like everything else)
         foreach (VirtualJoystick joystick in VirtualJoysticks)
         {
             // Joysticks compete with the hardware axes on magnitude, and their name is reported as
